@@ -43,8 +43,8 @@ namespace MarioTextEdit
             
             br.BaseStream.Seek(offset, SeekOrigin.Begin);
 
-            // i <= 172 reads 173 bytes, 3431 through 3603.
-            for (int i = 0; i <= 172; i++)
+            // i < 172 reads 172 bytes, 3431 through 3602.
+            for (int i = 0; i < 172; i++)
             {
                 holy = br.ReadByte();
                 MarioTable(holy.ToString("X2"));
@@ -54,9 +54,9 @@ namespace MarioTextEdit
             offset = 1893;
             br.BaseStream.Seek(offset, SeekOrigin.Begin);
 
-            // i <= 157 reads 158 bytes, 1893 through 2050. That ends on the last byte of the
+            // i < 157 reads 157 bytes, 1893 through 2049. That ends on the last byte of the
             // 5-character line at 2045.
-            for (int i = 0; i <= 157; i++)
+            for (int i = 0; i < 157; i++)
             {
                 holy = br.ReadByte();
                 MarioTable(holy.ToString("X2"));
@@ -652,38 +652,34 @@ namespace MarioTextEdit
                 new_text = Microsoft.VisualBasic.Interaction.InputBox("Original Text: " + original_text + "\nNote that the text HAS to be exactly the same size.\nUse spaces if it does not fit.", "Edit Text", original_text, 256, 256);
             }
             // Repeats until the text has exactly the stored length or comes back empty. Each pass
-            // may show one correction prompt for each wrong length.
+            // checks the latest answer once and may show one correction prompt.
             while (!end)
             {
-                    
+                //If Cancel or window closed.
+                if (new_text.Length == 0)
+                { 
+                    // Restoring the original ends the loop with the line unchanged.
+                    new_text = original_text;
+                    end = true;
+                }
                 // The length must equal the stored one because the save writes one byte per
                 // character from a fixed offset. A longer line would overwrite the bytes after it.
-                if (new_text.Length > original_text.Length)
+                else if (new_text.Length > original_text.Length)
                 {
                     // The count is how many characters to remove to reach the stored length. For
                     // example, 18 typed against 16 stored gives "delete 2".
                     MessageBox.Show("The text is too long! Please delete " + (new_text.Length - original_text.Length) + " characters.");
                     new_text = Microsoft.VisualBasic.Interaction.InputBox("Original Text: " + original_text + "\nNote that the text HAS to be exactly the same size.\nUse spaces if it does not fit.", "Edit Text", new_text, 256, 256);
                 }
-                
-                if (new_text.Length < original_text.Length)
+                else if (new_text.Length < original_text.Length)
                 { 
                     // The unary minus turns the negative difference into the number of characters
                     // to add.
                     MessageBox.Show("The text is too short! Please add " + -(new_text.Length - original_text.Length) + " characters.");
                     new_text = Microsoft.VisualBasic.Interaction.InputBox("Original Text: " + original_text + "\nNote that the text HAS to be exactly the same size.\nUse spaces if it does not fit.", "Edit Text", new_text, 256, 256);
                 }
-
-                if (new_text.Length == original_text.Length)
+                else if (new_text.Length == original_text.Length)
                 {
-                    end = true;
-                }
-
-                //If Cancel or window closed.
-                if (new_text.Length == 0)
-                { 
-                    // Restoring the original ends the loop with the line unchanged.
-                    new_text = original_text;
                     end = true;
                 }
             }
@@ -948,6 +944,7 @@ namespace MarioTextEdit
 
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             { 
+                string previousPath = filePath;
                 filePath = openFileDialog1.FileName.ToString();
                 FileStream fs;
                 // 12800 is 0x3200.
@@ -973,6 +970,12 @@ namespace MarioTextEdit
                     {
                         br.Close();
                         PopulateLists();
+                    }
+                    else
+                    {
+                        // No keeps the file loaded before the click, or none.
+                        br.Close();
+                        filePath = previousPath;
                     }
             }
         }
