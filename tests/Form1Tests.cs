@@ -109,6 +109,18 @@ namespace MarioTextEdit.Tests
             }
         }
 
+        static string FindText(Form dialog)
+        {
+            foreach (Control control in All(dialog))
+            {
+                if (control is TextBox)
+                {
+                    return control.Text;
+                }
+            }
+            return null;
+        }
+
         Action<Form> Press(string text)
         {
             return dialog =>
@@ -287,18 +299,6 @@ namespace MarioTextEdit.Tests
             Assert.AreEqual(new[] { "The text is too long! Please delete 2 characters.",
                 "The text is too short! Please add 8 characters." }, messages);
             Assert.AreEqual("ANOTHER CASTLE?", right.Items[3]);
-        }
-
-        static string FindText(Form dialog)
-        {
-            foreach (Control control in All(dialog))
-            {
-                if (control is TextBox)
-                {
-                    return control.Text;
-                }
-            }
-            return null;
         }
 
         [Test]
