@@ -39,15 +39,13 @@ namespace MarioTextEdit
 
             string template;
             string dialogread;
-            byte holy;
             
             br.BaseStream.Seek(offset, SeekOrigin.Begin);
 
             // i < 172 reads 172 bytes, 3431 through 3602.
             for (int i = 0; i < 172; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 textBox1.Text += new_s;
             }
 
@@ -58,8 +56,7 @@ namespace MarioTextEdit
             // 5-character line at 2045.
             for (int i = 0; i < 157; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 textBox2.Text += new_s;
             }
 
@@ -76,8 +73,7 @@ namespace MarioTextEdit
 
             for (int i2 = 0; i2 < template.Length; i2++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -96,8 +92,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -111,8 +106,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -126,8 +120,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -141,8 +134,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -156,8 +148,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -171,8 +162,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -186,8 +176,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -205,8 +194,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -222,8 +210,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -238,8 +225,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
             listBox2.Items[11] = dialogread;
@@ -253,8 +239,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -269,8 +254,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -285,8 +269,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -301,8 +284,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -317,8 +299,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -333,8 +314,7 @@ namespace MarioTextEdit
 
             for (int i = 0; i < template.Length; i++)
             {
-                holy = br.ReadByte();
-                MarioTable(holy.ToString("X2"));
+                MarioTable(br.ReadByte().ToString("X2"));
                 dialogread += new_s;
             }
 
@@ -705,7 +685,6 @@ namespace MarioTextEdit
             BinaryWriter bw = new BinaryWriter(fs);
 
             string dialogread;
-            byte holy;
 
             //Dialog
             offset = 3431;
@@ -718,8 +697,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //Dialog
@@ -730,8 +708,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //Dialog
@@ -742,8 +719,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //Dialog
@@ -754,8 +730,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //Dialog
@@ -766,8 +741,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //Dialog
@@ -778,8 +752,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //Dialog
@@ -790,8 +763,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //Dialog
@@ -802,8 +774,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
 
@@ -815,8 +786,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //HudText
@@ -827,8 +797,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //HudText
@@ -839,8 +808,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //HudText
@@ -851,8 +819,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //HudText
@@ -863,8 +830,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //HudText
@@ -875,8 +841,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //HudText
@@ -887,8 +852,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //HudText
@@ -899,8 +863,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
             //HudText
@@ -911,8 +874,7 @@ namespace MarioTextEdit
             for (int i = 0; i < dialogread.Length; i++)
             {
                 ReverseTable(dialogread[i]);
-                holy = (byte)new_i;
-                bw.Write(holy);
+                bw.Write((byte)new_i);
             }
 
 
