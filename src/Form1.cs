@@ -614,8 +614,8 @@ namespace MarioTextEdit
                 return;
             }
 
-            int xx = listBox1.SelectedIndex;
-            String original_text = listBox2.Items[xx].ToString();
+            int index = listBox1.SelectedIndex;
+            String original_text = listBox2.Items[index].ToString();
             bool end = false;
 
             string new_text;
@@ -666,7 +666,7 @@ namespace MarioTextEdit
 
             // Upper-casing lets ReverseTable match letters, since it only has capital cases.
             // Lowercase input would otherwise be saved as spaces.
-            listBox2.Items[xx] = new_text.ToUpper();
+            listBox2.Items[index] = new_text.ToUpper();
         }
 
         private void button2_Click(object sender, EventArgs e)
@@ -907,7 +907,7 @@ namespace MarioTextEdit
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             { 
                 string previousPath = filePath;
-                filePath = openFileDialog1.FileName.ToString();
+                filePath = openFileDialog1.FileName;
                 FileStream fs;
                 // 12800 is 0x3200.
                 int offset = 12800;
@@ -919,8 +919,8 @@ namespace MarioTextEdit
 
                 // ToString here gives the decimal form, so the signature byte is compared against
                 // the text "214", not hex.
-                string whoa = br.ReadByte().ToString();
-                if (whoa == "214")
+                string signature = br.ReadByte().ToString();
+                if (signature == "214")
                 {
                     // Closed before PopulateLists, which opens the same file again and cannot
                     // while this reader holds it unshared.
